@@ -44,8 +44,8 @@ public sealed class SettingsManager {
 		// A missing or blank APPDATA, as on non-Windows systems, falls back to a dot folder in the
 		// home directory.
 		AppDataDir = appData != null && !string.IsNullOrWhiteSpace(appData)
-			? System.IO.Path.Combine(appData, "SkillNpm")
-			: System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), ".skillnpm");
-		SettingsFile = System.IO.Path.Combine(AppDataDir, "settings.json");
+			? Path.Combine(appData, "SkillNpm")
+			: Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), ".skillnpm");
+		SettingsFile = Path.Combine(AppDataDir, "settings.json");
 	}
 }
