@@ -43,7 +43,7 @@ public sealed class SettingsManager {
 		var appData = System.Environment.GetEnvironmentVariable("APPDATA");
 		// A missing or blank APPDATA, as on non-Windows systems, falls back to a dot folder in the
 		// home directory.
-		AppDataDir = appData != null && !string.IsNullOrWhiteSpace(appData)
+		AppDataDir = !string.IsNullOrWhiteSpace(appData)
 			? Path.Combine(appData, "SkillNpm")
 			: Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), ".skillnpm");
 		SettingsFile = Path.Combine(AppDataDir, "settings.json");
